@@ -1,0 +1,80 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace EscapeTheCar
+{
+	public class AshtrayLighter : CursorArea
+	{
+		#region Fields
+		public Texture2D graphicOpen;
+		public Texture2D graphicClosed;
+
+		public ItemPickupArea keyPickup;
+		#endregion
+
+		#region Constructors
+
+		public AshtrayLighter(Scene scene, int x, int y, int width, int height)
+			: base(scene, x, y, width, height)
+		{
+            graphicOpen = EscapeGame.getTexture("Scenes and Items/lighter_open", MainGame.content);
+            graphicClosed = EscapeGame.getTexture("Scenes and Items/lighter_closed", MainGame.content);
+			keyPickup = new ItemPickupArea(scene, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, Item.SMALL_KEY, EscapeGame.getTexture("Scenes and Items/key_pickup", MainGame.content));
+			keyPickup.setPixelCollision();
+			collisionType = 1;
+			
+			close();
+		}
+		public void open()
+		{
+			state = 0;
+			pixelCollisionTexture = graphicOpen;
+		}
+		public void close()
+		{
+			state = 1;
+			pixelCollisionTexture = graphicClosed;
+		}
+		#endregion
+
+		#region Tickable interface
+		public override void Tick(GameTime gameTime)
+		{
+			//only tick if the cursor is empty handed
+			if (EscapeGame.cursor.state != 0) return;
+			if (state == 0)
+				keyPickup.Tick(gameTime);
+			base.Tick(gameTime);
+		}
+		#endregion
+
+		#region Cursor Methods
+		public override void cursorActivate()
+		{
+			MainGame.actionsTaken++;
+			if (state == 0)
+				close();
+			else
+				open();
+		}
+		public override void cursorOver()
+		{
+
+		}
+		public override void cursorOut()
+		{
+
+		}
+		
+		#endregion	
+
+		#region Drawable interface
+		public override void Draw(SpriteBatch spriteBatch)
+		{
+            if (state == 0)
+                keyPickup.Draw(spriteBatch);
+            spriteBatch.Draw(state == 0 ? graphicOpen : graphicClosed, hitbox, Color.White);
+		}
+		#endregion
+	}
+}
