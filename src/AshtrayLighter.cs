@@ -15,11 +15,17 @@ namespace EscapeTheCar
 		#region Constructors
 
 		public AshtrayLighter(Scene scene, int x, int y, int width, int height)
+			: this(scene, x, y, width, height, "lighter", Item.SMALL_KEY, "key_pickup")
+		{
+		}
+
+		//a lid opened by hand with one item inside: graphicName_open and graphicName_closed over the view
+		protected AshtrayLighter(Scene scene, int x, int y, int width, int height, string graphicName, Item item, string pickupName)
 			: base(scene, x, y, width, height)
 		{
-            graphicOpen = EscapeGame.getTexture("Scenes and Items/lighter_open", MainGame.content);
-            graphicClosed = EscapeGame.getTexture("Scenes and Items/lighter_closed", MainGame.content);
-			keyPickup = new ItemPickupArea(scene, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, Item.SMALL_KEY, EscapeGame.getTexture("Scenes and Items/key_pickup", MainGame.content));
+            graphicOpen = EscapeGame.getTexture("Scenes and Items/" + graphicName + "_open", MainGame.content);
+            graphicClosed = EscapeGame.getTexture("Scenes and Items/" + graphicName + "_closed", MainGame.content);
+			keyPickup = new ItemPickupArea(scene, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, item, EscapeGame.getTexture("Scenes and Items/" + pickupName, MainGame.content));
 			keyPickup.setPixelCollision();
 			collisionType = 1;
 			

@@ -39,7 +39,7 @@ namespace EscapeTheCar
             rectLeftStrap = new Rectangle(SceneManager.sceneRect.X + 400, SceneManager.sceneRect.Y + 347, 70, 35);
             rectRightStrap = new Rectangle(SceneManager.sceneRect.X + 580, SceneManager.sceneRect.Y + 347, 70, 35);
 
-            collisionType = PIXEL_MATCH;
+            collisionType = PIXEL;
             cushionState = NORMAL;
             pixelCollisionTexture = graphicNormal;
         }
@@ -52,7 +52,7 @@ namespace EscapeTheCar
         public override void cursorActivate()
         {
             EscapeGame.disableActionInput = true;
-            if (EscapeGame.cursor.state == EscapeCursor.STATE_HAND)
+            if (EscapeGame.cursor.state == Cursor.NEUTRAL)
             {
                 if (cushionState == ALL_TORN)
                 {

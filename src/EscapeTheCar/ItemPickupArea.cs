@@ -24,7 +24,7 @@ namespace EscapeTheCar
         /// </summary>
         public void setPixelCollision()
         {
-            collisionType = PIXEL_MATCH;
+            collisionType = PIXEL;
             pixelCollisionTexture = pickupGraphic;
         }
 
@@ -33,7 +33,7 @@ namespace EscapeTheCar
         /// </summary>
         public override void Tick(GameTime gameTime)
         {
-            if (EscapeGame.cursor.state != EscapeCursor.STATE_HAND || item.collected)
+            if (EscapeGame.cursor.state != Cursor.NEUTRAL || item.collected)
                 return;
             base.Tick(gameTime);
         }

@@ -263,7 +263,7 @@ public class MainGame : Tickable, Drawable
     MainGame.actionsTaken++;
   }
 
-  public static void showMessage( string msg, bool activateTimer )
+  public static void showMessage( string msg, bool activateTimer = false )
   {
     messageAlpha = 1;
     displayMessage = msg;

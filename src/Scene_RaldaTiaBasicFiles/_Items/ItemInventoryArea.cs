@@ -20,7 +20,7 @@ namespace EscapeTheCar
 
         public override void Tick(GameTime gameTime)
         {
-            if (EscapeGame.cursor.state != EscapeCursor.HideState && EscapeGame.cursor.state != EscapeCursor.ItemState && EscapeGame.cursor.state != EscapeCursor.ItemOpenState)
+            if (EscapeGame.cursor.state != Cursor.NEUTRAL && EscapeGame.cursor.state != Cursor.CARRYING_ITEM && EscapeGame.cursor.state != Cursor.EXAMINE)
             {
                 return;
             }
@@ -30,7 +30,7 @@ namespace EscapeTheCar
 
         public override void cursorActivate()
         {
-            if (EscapeGame.cursor.state == EscapeCursor.ItemState)
+            if (EscapeGame.cursor.state == Cursor.CARRYING_ITEM)
             {
                 if (EscapeGame.cursor.attachedItem == item)
                 {
@@ -41,7 +41,7 @@ namespace EscapeTheCar
                     MainGame.inventory.attemptCombination(item, EscapeGame.cursor.attachedItem);
                 }
             }
-            else if (EscapeGame.cursor.state == EscapeCursor.HideState || EscapeGame.cursor.state == EscapeCursor.ItemOpenState)
+            else if (EscapeGame.cursor.state == Cursor.NEUTRAL || EscapeGame.cursor.state == Cursor.EXAMINE)
             {
                 if (item.viewable)
                 {
@@ -66,7 +66,7 @@ namespace EscapeTheCar
 
         public override void cursorOver()
         {
-            if (EscapeGame.cursor.state == EscapeCursor.ItemState)
+            if (EscapeGame.cursor.state == Cursor.CARRYING_ITEM)
             {
 
                 if (EscapeGame.cursor.attachedItem == item)
@@ -83,9 +83,9 @@ namespace EscapeTheCar
             else
             {
                 if (item.viewable)
-                    EscapeGame.cursor.state = EscapeCursor.ItemOpenState;
+                    EscapeGame.cursor.state = Cursor.EXAMINE;
                 else
-                    EscapeGame.cursor.state = EscapeCursor.HideState;
+                    EscapeGame.cursor.state = Cursor.NEUTRAL;
 
                 if (!MainGame.showingCreationMessage)
                     MainGame.showMessage(item.name);
@@ -99,9 +99,9 @@ namespace EscapeTheCar
             {
                 MainGame.showMessage("");
                 EscapeGame.cursor.useCombinationGraphic = false;
-                if (EscapeGame.cursor.state == EscapeCursor.ItemOpenState)
+                if (EscapeGame.cursor.state == Cursor.EXAMINE)
                 {
-                    EscapeGame.cursor.state = EscapeCursor.HideState;
+                    EscapeGame.cursor.state = Cursor.NEUTRAL;
                 }
             }
         }

@@ -10,7 +10,7 @@ namespace EscapeTheCar
     {
         public Scene1(SceneManager manager)
         {
-            ID = Scene.SCENE_1;
+            ID = Scene.PASSENGER_SIDE;
             this.manager = manager;
         }
 
@@ -20,7 +20,7 @@ namespace EscapeTheCar
             movementAreas.Add(new MovementArea(this, 0, 0, 100, SceneManager.sceneRect.Height, 0, 1));
             movementAreas.Add(new MovementArea(this, SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, 3, 2));
 
-            examineAreas.Add(new ExamineArea(this, 150, 372, 300, 200, Scene.SCENE_4));
+            examineAreas.Add(new ExamineArea(this, 150, 372, 300, 200, Scene.CONSOLE));
             examineAreas.Add(new ExamineArea(this, 90, 0, 870, 330, 0));
 
             base.init();

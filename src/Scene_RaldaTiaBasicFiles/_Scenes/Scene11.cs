@@ -12,8 +12,8 @@ namespace EscapeTheCar
 
         public Scene11(SceneManager manager)
         {
-            ID = Scene.SCENE_11;
-            zoomOutScene = Scene.SCENE_3;
+            ID = Scene.NUMPAD;
+            zoomOutScene = Scene.BACK;
             this.manager = manager;
         }
 
@@ -21,7 +21,7 @@ namespace EscapeTheCar
         {
             movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 70, SceneManager.sceneRect.Width, 70, 3, 5));
             keypad = new Keypad(55, 
-                                Scene.SCENE_11,
+                                Scene.NUMPAD,
                                 14,
                                 new Vector2(SceneManager.sceneRect.X + 387, SceneManager.sceneRect.Y + 82), 
                                 new Vector2(SceneManager.sceneRect.X + 388, SceneManager.sceneRect.Y + 212));
