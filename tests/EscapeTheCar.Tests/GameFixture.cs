@@ -37,7 +37,7 @@ namespace EscapeTheCar.Tests
         readonly Thread thread;
         readonly string saveRoot;
         IntPtr pad;
-        long frames;
+        long ticks;
         Exception failure;
 
         public GameFixture()
@@ -68,7 +68,8 @@ namespace EscapeTheCar.Tests
             });
         }
 
-        class Driver : GameComponent
+        //runs the steps in Update; counts the game's ticks in Draw, each of which follows one pass of SDL's events
+        class Driver : DrawableGameComponent
         {
             readonly GameFixture fixture;
 
@@ -81,7 +82,11 @@ namespace EscapeTheCar.Tests
             {
                 while (fixture.steps.TryDequeue(out Action step))
                     step();
-                Interlocked.Increment(ref fixture.frames);
+            }
+
+            public override void Draw(GameTime gameTime)
+            {
+                Interlocked.Increment(ref fixture.ticks);
             }
         }
 
@@ -105,7 +110,7 @@ namespace EscapeTheCar.Tests
                 DateTime deadline = DateTime.Now.AddSeconds(60);
                 while (!done.Wait(50))
                 {
-                    if (failure != null)
+                    if (failure != null || !thread.IsAlive)
                         throw new Exception("the game stopped", failure);
                     if (DateTime.Now > deadline)
                         throw new TimeoutException("the game stopped updating");
@@ -124,8 +129,10 @@ namespace EscapeTheCar.Tests
 
         public void Frames(int count)
         {
-            for (int i = 0; i < count; i++)
+            long end = Interlocked.Read(ref ticks) + count;
+            do
                 Do(() => { });
+            while (Interlocked.Read(ref ticks) < end);
         }
 
         public void Until(Func<bool> condition, string what, double seconds = 20)
@@ -165,6 +172,20 @@ namespace EscapeTheCar.Tests
         {
             Point center = Get(() => item.inventoryArea.hitbox.Center);
             Aim(center.X, center.Y);
+            Press(Buttons.A);
+        }
+
+        /// <summary>Presses the keypad's keys, then its enter button.</summary>
+        public void EnterCode(string code)
+        {
+            Keypad keypad = Get(() => ((Scene11)MainGame.sceneManager.scenes[Scene.NUMPAD]).keypad);
+            foreach (char c in code)
+            {
+                Point key = Get(() => keypad.keys.Find(k => k.value == c).hitbox.Center);
+                Aim(key.X, key.Y);
+                Press(Buttons.A);
+            }
+            Aim(keypad.enterButtonRect.Center.X, keypad.enterButtonRect.Center.Y);
             Press(Buttons.A);
         }
 
