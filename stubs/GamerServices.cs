@@ -1,7 +1,6 @@
 // Stand-in for Microsoft.Xna.Framework.GamerServices (Xbox LIVE sign-in and Marketplace), which MonoGame does not
 // have and which is not rebuilt here. Only the members that the game calls. Nobody is ever signed in, and the
 // Marketplace always answers "trial" (unpaid): neither SimulateTrialMode nor anything in the game unlocks it.
-using System;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
