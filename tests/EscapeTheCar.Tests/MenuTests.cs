@@ -55,7 +55,6 @@ namespace EscapeTheCar.Tests
 
             game.EnterCode("4");
             Assert.Equal("ERR", game.Get(() => keypad.outputString));
-            game.Aim(keypad.clearButtonRect.Center.X, keypad.clearButtonRect.Center.Y);
             game.EnterCode("E4");
             Assert.Equal("ERR", game.Get(() => keypad.outputString));
             game.Aim(keypad.clearButtonRect.Center.X, keypad.clearButtonRect.Center.Y);
