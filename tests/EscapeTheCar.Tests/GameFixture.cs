@@ -37,6 +37,7 @@ namespace EscapeTheCar.Tests
         readonly Thread thread;
         readonly string saveRoot;
         IntPtr pad;
+        Func<Point> target;
         long ticks;
         Exception failure;
 
@@ -68,7 +69,7 @@ namespace EscapeTheCar.Tests
             });
         }
 
-        //runs the steps in Update; counts the game's ticks in Draw, each of which follows one pass of SDL's events
+        //runs the steps in Update, then keeps the cursor on the target of a press that the game has not yet read; counts the game's ticks in Draw, each of which follows one pass of SDL's events
         class Driver : DrawableGameComponent
         {
             readonly GameFixture fixture;
@@ -82,6 +83,12 @@ namespace EscapeTheCar.Tests
             {
                 while (fixture.steps.TryDequeue(out Action step))
                     step();
+                Func<Point> at = fixture.target;
+                if (at != null)
+                {
+                    Point point = at();
+                    EscapeGame.cursor.position = new Vector2(point.X, point.Y);
+                }
             }
 
             public override void Draw(GameTime gameTime)
@@ -145,34 +152,41 @@ namespace EscapeTheCar.Tests
             }
         }
 
-        public void Press(Buttons button)
+        /// <summary>Holds a button until the game has read it down, then lets go until it has read it up.
+        /// Until the game reads it down, every update puts the cursor where at says the thing is then.</summary>
+        public void Press(Buttons button, Func<Point> at = null)
         {
             int index = Array.IndexOf(padButtons, button);
-            Do(() => SDL_JoystickSetVirtualButton(pad, index, 1));
-            Frames(3);
-            Do(() => SDL_JoystickSetVirtualButton(pad, index, 0));
-            Frames(3);
+            Do(() =>
+            {
+                target = at;
+                SDL_JoystickSetVirtualButton(pad, index, 1);
+            });
+            Until(() => EscapeGame.curGamepadState.IsButtonDown(button), "the game to read " + button + " down");
+            Do(() =>
+            {
+                target = null;
+                SDL_JoystickSetVirtualButton(pad, index, 0);
+            });
+            Until(() => EscapeGame.curGamepadState.IsButtonUp(button), "the game to read " + button + " up");
         }
 
-        /// <summary>Moves the cursor to a point of the view and presses A there.</summary>
+        /// <summary>Presses A on a point of the view.</summary>
         public void PressAt(int x, int y)
         {
-            Aim(SceneManager.sceneRect.X + x, SceneManager.sceneRect.Y + y);
-            Press(Buttons.A);
+            Press(Buttons.A, () => new Point(SceneManager.sceneRect.X + x, SceneManager.sceneRect.Y + y));
         }
 
+        /// <summary>Moves the cursor; the game has ticked with it there before any later step runs.</summary>
         public void Aim(int screenX, int screenY)
         {
             Do(() => EscapeGame.cursor.position = new Vector2(screenX, screenY));
-            Frames(1);
         }
 
-        /// <summary>Presses A on an item in the inventory column.</summary>
+        /// <summary>Presses A on an item in the inventory column, which scrolls while the cursor is in it.</summary>
         public void PressItem(Item item)
         {
-            Point center = Get(() => item.inventoryArea.hitbox.Center);
-            Aim(center.X, center.Y);
-            Press(Buttons.A);
+            Press(Buttons.A, () => item.inventoryArea.hitbox.Center);
         }
 
         /// <summary>Presses the keypad's keys, then its enter button.</summary>
@@ -180,13 +194,8 @@ namespace EscapeTheCar.Tests
         {
             Keypad keypad = Get(() => ((Scene11)MainGame.sceneManager.scenes[Scene.NUMPAD]).keypad);
             foreach (char c in code)
-            {
-                Point key = Get(() => keypad.keys.Find(k => k.value == c).hitbox.Center);
-                Aim(key.X, key.Y);
-                Press(Buttons.A);
-            }
-            Aim(keypad.enterButtonRect.Center.X, keypad.enterButtonRect.Center.Y);
-            Press(Buttons.A);
+                Press(Buttons.A, () => keypad.keys.Find(k => k.value == c).hitbox.Center);
+            Press(Buttons.A, () => keypad.enterButtonRect.Center);
         }
 
         public int MenuScreen()

@@ -104,8 +104,7 @@ namespace EscapeTheCar.Tests
             string saved = File.ReadAllText(game.saveFile);
             Assert.Contains("<playTickSfx>" + (!tick).ToString().ToLower() + "</playTickSfx>", saved);
             Assert.Contains("<screenSizeIndex>" + newSize + "</screenSizeIndex>", saved);
-            game.Frames(10);
-            Assert.NotEqual(time, game.Get(() => EscapeGame.mainGame.timer.ToString()));
+            game.Until(() => EscapeGame.mainGame.timer.ToString() != time, "the clock to run again");
         }
 
         [Fact]
