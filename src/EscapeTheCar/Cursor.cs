@@ -226,7 +226,7 @@ namespace EscapeTheCar
         {
             foreach (int i in movableStates)
             {
-                if (state == movableStates[i]) return true;
+                if (state == i) return true;
             }
             return false;
         }

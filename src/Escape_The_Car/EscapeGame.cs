@@ -312,10 +312,11 @@ namespace EscapeTheCar
                 {
                     try
                     {
-                        Stream readStream = container.OpenFile(storageFileName, FileMode.Open);
-                        System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(SaveFile));
-                        saveFile = (SaveFile)serializer.Deserialize(readStream);
-                        readStream.Close();
+                        using (Stream readStream = container.OpenFile(storageFileName, FileMode.Open))
+                        {
+                            System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(SaveFile));
+                            saveFile = (SaveFile)serializer.Deserialize(readStream);
+                        }
                     }
                     catch (Exception e) //fail safe for developing while i frequently revise my save file class
                     {
@@ -443,7 +444,7 @@ namespace EscapeTheCar
             if (index >= 0 && index < screenSizes.Count)
             {
                 screenSizeIndex = index;
-                setOverscan(1.0f - screenSizes[screenSizeIndex]);
+                setOverscan((1.0f - screenSizes[screenSizeIndex]) / 2);
             }
         }
 

@@ -90,12 +90,15 @@ namespace EscapeTheCar.Tests
 
             bool tick = game.Get(() => EscapeGame.saveFile.playTickSfx);
             int size = game.Get(() => EscapeGame.saveFile.screenSizeIndex);
+            //the game is drawn at the size the pause screen names
+            Assert.Equal(EscapeGame.screenSizes[size], game.Get(() => EscapeGame.Game.drawMatrix.M11), 3);
             game.Press(Buttons.DPadDown);
             game.Press(Buttons.A);
             game.Press(Buttons.DPadDown);
             game.Press(Buttons.A);
             int newSize = (size + 1) % 3;
             Assert.Equal(newSize, game.Get(() => EscapeGame.screenSizeIndex));
+            Assert.Equal(EscapeGame.screenSizes[newSize], game.Get(() => EscapeGame.Game.drawMatrix.M11), 3);
 
             game.Press(Buttons.DPadUp);
             game.Press(Buttons.DPadUp);
