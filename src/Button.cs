@@ -112,7 +112,7 @@ namespace EscapeTheCar
             click = null;
         }
 
-        #region Overrides
+        #region Tickable and Drawable properties
                 private bool isActive;
                 private bool isNeedsDrawn;
                 private bool isVisible;

@@ -41,9 +41,9 @@ namespace EscapeTheCar
 			if (buttons.Count > 0)
 			{
 				//dehighlight all the buttons
-				foreach (Button i in buttons)
+				foreach (Button button in buttons)
 				{
-					i.dehighlight();
+					button.dehighlight();
 				}
 				buttonIndex = 0;
 				goToIndex(0);
@@ -69,9 +69,9 @@ namespace EscapeTheCar
 		{			
 			if (DialogBox.activeDialog != null && !belongsToDialogBox) return;
 			
-			foreach (Button i in buttons)
+			foreach (Button button in buttons)
 			{
-				i.Tick(gameTime);
+				button.Tick(gameTime);
 			}
 
 			//if Up is pressed on the DPAD or the left thumbstick
@@ -102,9 +102,9 @@ namespace EscapeTheCar
 		#region Drawable Interface
 		public void Draw(SpriteBatch spriteBatch)
 		{
-			foreach (Button i in buttons)
+			foreach (Button button in buttons)
 			{
-				i.Draw(spriteBatch);
+				button.Draw(spriteBatch);
 			}
 		}
 		#endregion
@@ -112,9 +112,9 @@ namespace EscapeTheCar
 		#region Cleanup
 		public void Cleanup()
 		{
-			foreach (Button i in buttons)
+			foreach (Button button in buttons)
 			{
-				i.Cleanup();
+				button.Cleanup();
 			}
 			buttons.Clear();
 			buttons = null;

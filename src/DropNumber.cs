@@ -36,7 +36,7 @@ namespace EscapeTheCar
         }
 
 
-        #region Overrides
+        #region Tickable and Drawable properties
             private bool isActive;
             private bool isNeedsDrawn;
             private bool isVisible;

@@ -33,25 +33,25 @@ namespace EscapeTheCar
 
         private int i;
 
-        #region IAreaAction Members
+        #region Tickable Members
 
         public bool active { get; set; } = true;
 
         #endregion
 
-        #region IScreenDrawable Members
+        #region Drawable Members
 
         public bool needsDrawn { get; set; } = true;
 
         #endregion
 
-        #region Tickable Members
+        #region Drawable Members
 
         public bool visible { get; set; } = true;
 
         #endregion
 
-        #region Pausable Members
+        #region Tickable Members
 
         public bool canBePaused { get; set; } = true;
 
@@ -179,10 +179,10 @@ namespace EscapeTheCar
                     itemDrawPosition.Y = scrollBottomBound - (items.Count * BOX_SIZE);
             }
 
-            foreach (Item i in items)
+            foreach (Item item in items)
             {
-                i.inventoryArea.hitbox.X = (int)itemDrawPosition.X;
-                i.inventoryArea.hitbox.Y = (int)itemDrawPosition.Y;
+                item.inventoryArea.hitbox.X = (int)itemDrawPosition.X;
+                item.inventoryArea.hitbox.Y = (int)itemDrawPosition.Y;
                 itemDrawPosition.X += BOX_SIZE;
                 x++;
                 if (x == 1)

@@ -253,8 +253,8 @@ namespace EscapeTheCar
                 if (EscapeGame.singlePadPress(Buttons.Back) && DialogBox.activeDialog == null)
                 {
                     EscapeGame.Game.createNewSaveFile();
-                    DialogBox nooo = new DialogBox("New save file created");
-                    nooo.createAsOk("");
+                    DialogBox dialog = new DialogBox("New save file created");
+                    dialog.createAsOk("");
                 }
             }
 
@@ -282,8 +282,8 @@ namespace EscapeTheCar
         {
             if (EscapeGame.saveFile.bestTimeDisplay == "")
             {
-                DialogBox nooo = new DialogBox("Finish Normal Mode to unlock Classic Mode!");
-                nooo.createAsOk("");
+                DialogBox dialog = new DialogBox("Finish Normal Mode to unlock Classic Mode!");
+                dialog.createAsOk("");
             }
             else
             {
@@ -299,8 +299,8 @@ namespace EscapeTheCar
 
         public void clickBtnExit()
         {
-            DialogBox nooo = new DialogBox("Exit to the Dashboard?");
-            nooo.createAsYesNo("EXITGAME", "");
+            DialogBox dialog = new DialogBox("Exit to the Dashboard?");
+            dialog.createAsYesNo("EXITGAME", "");
         }
 
         public void clickBtnPurchase()

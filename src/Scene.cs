@@ -71,12 +71,12 @@ namespace EscapeTheCar
         {
             if (zoomOutScene != CANCEL_VIEWABLE)
             {
-                cancelCusorFocus();
+                cancelCursorFocus();
                 manager.gotoScene(zoomOutScene);
             }
         }
 
-        public void cancelCusorFocus()
+        public void cancelCursorFocus()
         {
             for (i = 0; i < cursorAreas.Count; i++)
             {

@@ -21,7 +21,7 @@ namespace EscapeTheCar
         {
             movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 70, SceneManager.sceneRect.Width, 70, 3, 5));
             keypad = new Keypad(55, 
-                                Scene.NUMPAD,
+                                11,
                                 14,
                                 new Vector2(SceneManager.sceneRect.X + 387, SceneManager.sceneRect.Y + 82), 
                                 new Vector2(SceneManager.sceneRect.X + 388, SceneManager.sceneRect.Y + 212));
