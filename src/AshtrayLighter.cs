@@ -27,18 +27,18 @@ namespace EscapeTheCar
             graphicClosed = EscapeGame.getTexture("Scenes and Items/" + graphicName + "_closed", MainGame.content);
 			keyPickup = new ItemPickupArea(scene, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, item, EscapeGame.getTexture("Scenes and Items/" + pickupName, MainGame.content));
 			keyPickup.setPixelCollision();
-			collisionType = 1;
+			collisionType = PIXEL;
 			
 			close();
 		}
 		public void open()
 		{
-			state = 0;
+			state = OPEN;
 			pixelCollisionTexture = graphicOpen;
 		}
 		public void close()
 		{
-			state = 1;
+			state = CLOSED;
 			pixelCollisionTexture = graphicClosed;
 		}
 		#endregion
@@ -47,8 +47,8 @@ namespace EscapeTheCar
 		public override void Tick(GameTime gameTime)
 		{
 			//only tick if the cursor is empty handed
-			if (EscapeGame.cursor.state != 0) return;
-			if (state == 0)
+			if (EscapeGame.cursor.state != Cursor.NEUTRAL) return;
+			if (state == OPEN)
 				keyPickup.Tick(gameTime);
 			base.Tick(gameTime);
 		}
@@ -58,7 +58,7 @@ namespace EscapeTheCar
 		public override void cursorActivate()
 		{
 			MainGame.actionsTaken++;
-			if (state == 0)
+			if (state == OPEN)
 				close();
 			else
 				open();
@@ -77,9 +77,9 @@ namespace EscapeTheCar
 		#region Drawable interface
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-            if (state == 0)
+            if (state == OPEN)
                 keyPickup.Draw(spriteBatch);
-            spriteBatch.Draw(state == 0 ? graphicOpen : graphicClosed, hitbox, Color.White);
+            spriteBatch.Draw(state == OPEN ? graphicOpen : graphicClosed, hitbox, Color.White);
 		}
 		#endregion
 	}

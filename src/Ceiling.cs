@@ -16,17 +16,17 @@ namespace EscapeTheCar
 		{
             graphicClosed = EscapeGame.getTexture("Scenes and Items/ceiling_closed", MainGame.content);
             graphicOpen = EscapeGame.getTexture("Scenes and Items/ceiling_open", MainGame.content);
-			collisionType = 1;
+			collisionType = PIXEL;
 			close();
 		}
 		public void open()
 		{
-			state = 0;
+			state = OPEN;
 			pixelCollisionTexture = graphicOpen;
 		}
 		public void close()
 		{
-			state = 1;
+			state = CLOSED;
 			pixelCollisionTexture = graphicClosed;
 		}
 		#endregion
@@ -41,7 +41,7 @@ namespace EscapeTheCar
 		#region Cursor Methods
 		public override void cursorActivate()
 		{
-			if (state == 1)
+			if (state == CLOSED)
 			{
 				if (EscapeGame.cursor.attachedItem == Item.KNIFE)
 				{
@@ -51,7 +51,7 @@ namespace EscapeTheCar
 					MainGame.showMessage("Added '" + Item.WIRE_GUIDE.name + "' to Inventory", true);
 					open();
 				}
-				else if (EscapeGame.cursor.state == 0)
+				else if (EscapeGame.cursor.state == Cursor.NEUTRAL)
 				{
 					MainGame.showMessage("Something appears to be in the ceiling", true);
 				}
@@ -59,7 +59,7 @@ namespace EscapeTheCar
 			}
 			else
 			{
-				if (EscapeGame.cursor.state == 0)
+				if (EscapeGame.cursor.state == Cursor.NEUTRAL)
 				{
 					MainGame.showMessage("The guide has already been removed", true);
 				}
@@ -78,7 +78,7 @@ namespace EscapeTheCar
 		#region Drawable interface
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-            spriteBatch.Draw(state == 0 ? graphicOpen : graphicClosed, hitbox, Color.White);
+            spriteBatch.Draw(state == OPEN ? graphicOpen : graphicClosed, hitbox, Color.White);
 		}
 		#endregion
 	}

@@ -114,7 +114,7 @@ namespace EscapeTheCar
                     blackAlpha -= .03f;
 
                 //Discard item into void
-                if (EscapeGame.singleActionPress() && EscapeGame.cursor.state == 6)
+                if (EscapeGame.singleActionPress() && EscapeGame.cursor.state == Cursor.CARRYING_ITEM)
                 {
                     EscapeGame.cursor.removeItem();
                 }

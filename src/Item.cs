@@ -64,7 +64,7 @@ namespace EscapeTheCar
             collected = false;
             attachedToCursor = false;
 
-            inventoryArea = new ItemInventoryArea(null, 0, 0, 125, 125, this); //ItemInventoryArea is a subclass of CursorArea, so it's scene has to be initialized as null
+            inventoryArea = new ItemInventoryArea(null, 0, 0, Inventory.BOX_SIZE, Inventory.BOX_SIZE, this); //ItemInventoryArea is a subclass of CursorArea, so it's scene has to be initialized as null
 
             displayGraphic = EscapeGame.getTexture("Scenes and Items/item" + ID, content);
 

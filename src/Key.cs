@@ -28,7 +28,7 @@ namespace EscapeTheCar
 		#region Cursor Methods
 		public override void cursorActivate()
 		{
-			if (EscapeGame.cursor.state == 0)
+			if (EscapeGame.cursor.state == Cursor.NEUTRAL)
 			{
 				MainGame.sfxTone1.Play();
 				keypad.addCharacter(value);

@@ -96,7 +96,7 @@ namespace EscapeTheCar
         keys[i].Tick( gameTime );
       }
 
-      if ( EscapeGame.singleActionPress() == true && EscapeGame.cursor.state == 0 )
+      if ( EscapeGame.singleActionPress() == true && EscapeGame.cursor.state == Cursor.NEUTRAL )
       {
         if ( enterButtonRect.Contains( (int)EscapeGame.cursor.position.X, (int)EscapeGame.cursor.position.Y ) )
         {

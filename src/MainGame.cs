@@ -83,7 +83,7 @@ public class MainGame : Tickable, Drawable
 		content.RootDirectory = "Content";
 
 		inventoryLabel = content.Load<Texture2D>( "inventory" );
-		inventoryLabelPosition = new Vector2( (int)EscapeGame.rectTitlesafe.X + 10, (int)EscapeGame.rectTitlesafe.Y);
+		inventoryLabelPosition = new Vector2( EscapeGame.rectTitlesafe.X + 10, EscapeGame.rectTitlesafe.Y);
 		
 		Item.createItems( content );
 		ItemCombination.createCombinations();
@@ -104,14 +104,14 @@ public class MainGame : Tickable, Drawable
     ambienceInstance = ambience.CreateInstance();
     ambienceInstance.IsLooped = true;
 
-    timerPosition = new Vector2( (int)EscapeGame.rectTitlesafe.X + 10, (int)EscapeGame.rectTitlesafe.Bottom - 70 );
+    timerPosition = new Vector2( EscapeGame.rectTitlesafe.X + 10, EscapeGame.rectTitlesafe.Bottom - 70 );
     timer = TimeSpan.FromSeconds( 0 );
 
     timerDisplay = "";
 
 		sceneManager = new SceneManager( content );
 		sceneManager.prepareScenes();
-    sceneManager.gotoScene( 0 );
+    sceneManager.gotoScene( Scene.FRONT );
     
 
     messageLocation = new Vector2( SceneManager.sceneRect.X + 10, timerPosition.Y + 7 );
@@ -121,7 +121,7 @@ public class MainGame : Tickable, Drawable
     showingCreationMessage = false;
 
     itemBeingViewed = null;
-    viewCloseArea = new MovementArea( null, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, -1, 0 );
+    viewCloseArea = new MovementArea( null, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, Scene.CANCEL_VIEWABLE, Cursor.NEUTRAL );
 
     
 
@@ -152,9 +152,9 @@ public class MainGame : Tickable, Drawable
       timer = timer.Add( gameTime.ElapsedGameTime );
       seconds = (int)timer.TotalSeconds;
 
-      hours = (int)Math.Floor( (float)( seconds / 3600f ) );
+      hours = (int)Math.Floor( seconds / 3600f );
       seconds -= hours * 3600;
-      minutes = (int)Math.Floor( (float)( seconds / 60f ) );
+      minutes = (int)Math.Floor( seconds / 60f );
       seconds -= minutes * 60;
       timerDisplay = ( hours < 10 ? "0" + hours.ToString( System.Globalization.CultureInfo.InvariantCulture ) : hours.ToString( System.Globalization.CultureInfo.InvariantCulture ) )
         + ":" + ( minutes < 10 ? "0" + minutes.ToString( System.Globalization.CultureInfo.InvariantCulture ) : minutes.ToString( System.Globalization.CultureInfo.InvariantCulture ) )
@@ -201,7 +201,7 @@ public class MainGame : Tickable, Drawable
 
       if ( EscapeGame.singleCancelPress() ) 
       {
-        if ( EscapeGame.cursor.state == 6 ) //combining!!
+        if ( EscapeGame.cursor.state == Cursor.CARRYING_ITEM ) //combining!!
         {
           showMessage( "", false );
           EscapeGame.cursor.removeItem();

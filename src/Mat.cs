@@ -35,18 +35,18 @@ namespace EscapeTheCar
 				knifePickup.setPixelCollision();
 			}
 			
-			collisionType = 1;
+			collisionType = PIXEL;
 			
 			close();
 		}
 		public void open()
 		{
-			state = 0;
+			state = OPEN;
 			pixelCollisionTexture = graphicOpen;
 		}
 		public void close()
 		{
-			state = 1;
+			state = CLOSED;
 			pixelCollisionTexture = graphicClosed;
 		}
 		#endregion
@@ -55,8 +55,8 @@ namespace EscapeTheCar
 		public override void Tick(GameTime gameTime)
 		{
 			//only tick if the cursor is empty handed
-			if (EscapeGame.cursor.state != 0) return;
-			if (state == 0 && side == Mat.RIGHT)
+			if (EscapeGame.cursor.state != Cursor.NEUTRAL) return;
+			if (state == OPEN && side == Mat.RIGHT)
 				knifePickup.Tick(gameTime);
 			base.Tick(gameTime);
 		}
@@ -65,7 +65,7 @@ namespace EscapeTheCar
 		#region Cursor Methods
 		public override void cursorActivate()
 		{
-			if (state == 0)
+			if (state == OPEN)
 				close();
 			else
 				open();
@@ -85,9 +85,9 @@ namespace EscapeTheCar
 		#region Drawable interface
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-            if (state == 0 && side == Mat.RIGHT)
+            if (state == OPEN && side == Mat.RIGHT)
                 knifePickup.Draw(spriteBatch);
-            spriteBatch.Draw(state == 0 ? graphicOpen : graphicClosed, hitbox, Color.White);
+            spriteBatch.Draw(state == OPEN ? graphicOpen : graphicClosed, hitbox, Color.White);
 		}
         #endregion
 	}

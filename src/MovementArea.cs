@@ -30,7 +30,7 @@ namespace EscapeTheCar
 
     public override void cursorActivate()
     {
-      if ( destinationScene == -1 )
+      if ( destinationScene == Scene.CANCEL_VIEWABLE )
       {
         EscapeGame.mainGame.closeItemView();
       }
@@ -47,7 +47,7 @@ namespace EscapeTheCar
 
     public override void cursorOut()
     {
-      EscapeGame.cursor.state = 0;
+      EscapeGame.cursor.state = Cursor.NEUTRAL;
     }
 
     public override void Draw( SpriteBatch spriteBatch )

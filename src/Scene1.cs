@@ -17,11 +17,11 @@ namespace EscapeTheCar
         public override void init()
         {
             sceneBG = manager.content.Load<Texture2D>("Scenes and Items/bg_scene1_classic");
-            movementAreas.Add(new MovementArea(this, 0, 0, 100, SceneManager.sceneRect.Height, 0, 1));
-            movementAreas.Add(new MovementArea(this, SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, 3, 2));
+            movementAreas.Add(new MovementArea(this, 0, 0, 100, SceneManager.sceneRect.Height, Scene.FRONT, Cursor.MOVE_LEFT));
+            movementAreas.Add(new MovementArea(this, SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, Scene.BACK, Cursor.MOVE_RIGHT));
 
             examineAreas.Add(new ExamineArea(this, 150, 372, 300, 200, Scene.CONSOLE));
-            examineAreas.Add(new ExamineArea(this, 90, 0, 870, 330, 0));
+            examineAreas.Add(new ExamineArea(this, 90, 0, 870, 330, Scene.FRONT));
 
             base.init();
         }

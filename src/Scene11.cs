@@ -19,7 +19,7 @@ namespace EscapeTheCar
 
         public override void init()
         {
-            movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 70, SceneManager.sceneRect.Width, 70, 3, 5));
+            movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 70, SceneManager.sceneRect.Width, 70, Scene.BACK, Cursor.MOVE_BACK));
             keypad = new Keypad(55, 
                                 11,
                                 14,

@@ -17,8 +17,8 @@ namespace EscapeTheCar
 
         public Scene12(SceneManager manager)
         {
-            ID = 12;
-            zoomOutScene = 3;
+            ID = TRUNK;
+            zoomOutScene = BACK;
             this.manager = manager;
             lit = false;
         }
@@ -36,7 +36,7 @@ namespace EscapeTheCar
 
             itemPickupAreas.Add(screwdriverPickup);
 
-            movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 75, SceneManager.sceneRect.Width, 75, 3, 5));
+            movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 75, SceneManager.sceneRect.Width, 75, BACK, Cursor.MOVE_BACK));
 
             lightBreakRect = new Rectangle(
                 SceneManager.sceneRect.X + 100, SceneManager.sceneRect.Y + 290,
@@ -68,7 +68,7 @@ namespace EscapeTheCar
                     {
                         MainGame.showMessage("There are no batteries in the flashlight", true);
                     }
-                    else if (EscapeGame.cursor.state == 0)
+                    else if (EscapeGame.cursor.state == Cursor.NEUTRAL)
                     {
                         MainGame.showMessage("It's too dark to see anything", true);
                     }
@@ -91,7 +91,7 @@ namespace EscapeTheCar
 
                             MainGame.actionsTaken++;
                         }
-                        else if (EscapeGame.cursor.state == 0)
+                        else if (EscapeGame.cursor.state == Cursor.NEUTRAL)
                         {
                             MainGame.showMessage("The cover looks cracked", true);
                         }

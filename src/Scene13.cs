@@ -16,14 +16,14 @@ namespace EscapeTheCar
 		public Scene13( SceneManager manager )
 			:base()
 		{
-			this.ID = 13;
-      this.zoomOutScene = 10;
+			this.ID = WIRES;
+      this.zoomOutScene = PEDALS;
 			this.manager = manager;
 		}
 
 		public override void init()
 		{
-      movementAreas.Add( new MovementArea( this, 0, SceneManager.sceneRect.Height - 75, SceneManager.sceneRect.Width, 75, 10, 5 ) );
+      movementAreas.Add( new MovementArea( this, 0, SceneManager.sceneRect.Height - 75, SceneManager.sceneRect.Width, 75, PEDALS, Cursor.MOVE_BACK ) );
 
       wires = new List<Wire>();
       redWire = new Wire( this, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, "red" );
@@ -47,13 +47,13 @@ namespace EscapeTheCar
     
     public void checkWires()
     {
-      if ( redWire.wireState == 2 && 
-        blueWire.wireState == 2 && 
-        grayWire.wireState == 2 && 
-        greenWire.wireState == 2 && 
-        whiteWire.wireState == 0 &&
-        yellowWire.wireState == 0 &&
-        purpleWire.wireState == 0 )
+      if ( redWire.wireState == Wire.TAPED && 
+        blueWire.wireState == Wire.TAPED && 
+        grayWire.wireState == Wire.TAPED && 
+        greenWire.wireState == Wire.TAPED && 
+        whiteWire.wireState == Wire.OPEN &&
+        yellowWire.wireState == Wire.OPEN &&
+        purpleWire.wireState == Wire.OPEN )
       {
         MainGame.properWiring = true;
       }

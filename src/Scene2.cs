@@ -7,7 +7,7 @@ namespace EscapeTheCar
     {
         public Scene2(SceneManager manager) 
         {
-            ID = 2;
+            ID = DRIVER_SIDE;
             this.manager = manager;
         }
 
@@ -16,15 +16,15 @@ namespace EscapeTheCar
             sceneBG = manager.content.Load<Texture2D>("Scenes and Items/bg_scene2_classic");
 
             //add areas
-            movementAreas.Add(new MovementArea(this, SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, 0, 2));
+            movementAreas.Add(new MovementArea(this, SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, FRONT, Cursor.MOVE_RIGHT));
             //left arrow
-            movementAreas.Add(new MovementArea(this, 0, 0, 100, SceneManager.sceneRect.Height, 3, 1));
+            movementAreas.Add(new MovementArea(this, 0, 0, 100, SceneManager.sceneRect.Height, BACK, Cursor.MOVE_LEFT));
 
             //ex trunk
-            examineAreas.Add(new ExamineArea(this, 600, 372, 300, 200, 4));
+            examineAreas.Add(new ExamineArea(this, 600, 372, 300, 200, CONSOLE));
 
             //ex ceiling
-            examineAreas.Add(new ExamineArea(this, 90, 0, 870, 330, 0));
+            examineAreas.Add(new ExamineArea(this, 90, 0, 870, 330, FRONT));
 
             base.init();
         }

@@ -16,20 +16,20 @@ namespace EscapeTheCar
     public Scene3( SceneManager manager )
 			:base()
 		{
-			ID = 3;
+			ID = BACK;
 			this.manager = manager;
 		}
 
 		public override void init()
 		{
-      movementAreas.Add( new MovementArea( this, 0, 0, 100, SceneManager.sceneRect.Height, 1, 1 ) );
-      movementAreas.Add( new MovementArea( this, (int)SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, 2, 2 ) );
-      movementAreas.Add( new MovementArea( this, (int)450, 570, 165, 66, 5, 0 ) );
-      movementAreas.Add( new MovementArea( this, 120, SceneManager.sceneRect.Height - 70, (int)300, 70, 7, 4 ) );
-      movementAreas.Add( new MovementArea( this, SceneManager.sceneRect.Width - (420), SceneManager.sceneRect.Height - 70, 300, 70, 7, 4 ) );
-      movementAreas.Add( new MovementArea( this, 120, 0, 810, 70, 8, 3 ) );
+      movementAreas.Add( new MovementArea( this, 0, 0, 100, SceneManager.sceneRect.Height, PASSENGER_SIDE, Cursor.MOVE_LEFT ) );
+      movementAreas.Add( new MovementArea( this, SceneManager.sceneRect.Width - 100, 0, 100, SceneManager.sceneRect.Height, DRIVER_SIDE, Cursor.MOVE_RIGHT ) );
+      movementAreas.Add( new MovementArea( this, 450, 570, 165, 66, ASHTRAY, Cursor.NEUTRAL ) );
+      movementAreas.Add( new MovementArea( this, 120, SceneManager.sceneRect.Height - 70, 300, 70, FLOOR, Cursor.MOVE_DOWN ) );
+      movementAreas.Add( new MovementArea( this, SceneManager.sceneRect.Width - 420, SceneManager.sceneRect.Height - 70, 300, 70, FLOOR, Cursor.MOVE_DOWN ) );
+      movementAreas.Add( new MovementArea( this, 120, 0, 810, 70, CEILING, Cursor.MOVE_UP ) );
 
-      examineAreas.Add( new ExamineArea( this, 90, 50, 870, 200, 0 ) );
+      examineAreas.Add( new ExamineArea( this, 90, 50, 870, 200, FRONT ) );
 
       cushion = new Cushion( this, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height );
 
@@ -46,12 +46,12 @@ namespace EscapeTheCar
       {
         if ( behindCushion.Contains( (int)EscapeGame.cursor.position.X, (int)EscapeGame.cursor.position.Y ) )
         {
-          if ( EscapeGame.cursor.state == 0 && cushion.cushionState == 5 )
+          if ( EscapeGame.cursor.state == Cursor.NEUTRAL && cushion.cushionState == Cushion.REMOVED )
           {
             if ( MainGame.accessedTrunk == true )
-              MainGame.sceneManager.gotoScene( 12 );
+              MainGame.sceneManager.gotoScene( TRUNK );
             else
-              MainGame.sceneManager.gotoScene( 11 );
+              MainGame.sceneManager.gotoScene( NUMPAD );
           }
         }
       }

@@ -13,14 +13,14 @@ namespace EscapeTheCar
     public Scene4( SceneManager manager )
 			:base()
 		{
-			this.ID = 4;
-      this.zoomOutScene = 0;
+			this.ID = CONSOLE;
+      this.zoomOutScene = FRONT;
 			this.manager = manager;
 		}
 
 		public override void init()
 		{
-      movementAreas.Add( new MovementArea( this, 0, 0, 250, SceneManager.sceneRect.Height, 0, 5 ) );
+      movementAreas.Add( new MovementArea( this, 0, 0, 250, SceneManager.sceneRect.Height, FRONT, Cursor.MOVE_BACK ) );
 
       console = new Console( this, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height );
 

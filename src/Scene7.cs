@@ -10,13 +10,13 @@ namespace EscapeTheCar
 
         public Scene7(SceneManager manager)
         {
-            ID = 7;
+            ID = FLOOR;
             this.manager = manager;
         }
 
         public override void init()
         {
-            movementAreas.Add(new MovementArea(this, 0, 0, SceneManager.sceneRect.Width, 350, 3, 3));
+            movementAreas.Add(new MovementArea(this, 0, 0, SceneManager.sceneRect.Width, 350, BACK, Cursor.MOVE_UP));
 
             leftMat = new Mat(this, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, "left");
             rightMat = new Mat(this, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height, "right");

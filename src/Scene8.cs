@@ -9,7 +9,7 @@ namespace EscapeTheCar
 
         public Scene8(SceneManager manager)
         {
-            ID = 8;
+            ID = CEILING;
             this.manager = manager;
         }
 
@@ -18,8 +18,8 @@ namespace EscapeTheCar
 
             //init hit detection
             ceiling = new Ceiling(this, 0, 0, SceneManager.sceneRect.Width, SceneManager.sceneRect.Height);
-            movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 200, SceneManager.sceneRect.Width, 200, 3, 4));
-            examineAreas.Add(new ExamineArea(this, 455, 0, 140, 70, 5));
+            movementAreas.Add(new MovementArea(this, 0, SceneManager.sceneRect.Height - 200, SceneManager.sceneRect.Width, 200, BACK, Cursor.MOVE_DOWN));
+            examineAreas.Add(new ExamineArea(this, 455, 0, 140, 70, ASHTRAY));
             base.init();
         }
         public override void Tick(GameTime gameTime)

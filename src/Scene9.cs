@@ -23,7 +23,7 @@ namespace EscapeTheCar
         {
             movementAreas.Add(new MovementArea(this, SceneManager.sceneRect.Width - 200, 0, 200, SceneManager.sceneRect.Height, FRONT, Cursor.MOVE_BACK));
 
-            examineAreas.Add(new ExamineArea(this, 0, 200, 850, 300, 6));
+            examineAreas.Add(new ExamineArea(this, 0, 200, 850, 300, GLOVEBOX));
 
             ignitionRect = new Rectangle(SceneManager.sceneRect.X + 510, SceneManager.sceneRect.Y + 530, 55, 100);
 

@@ -19,7 +19,7 @@ namespace EscapeTheCar
 			: base(scene, x, y, width, height)
 		{
             graphicMain = EscapeGame.getTexture("Scenes and Items/trunk_open", MainGame.content);
-			collisionType = 1;
+			collisionType = PIXEL;
 			pixelCollisionTexture = graphicMain;
 		}
         #endregion
@@ -33,7 +33,7 @@ namespace EscapeTheCar
 		public override void cursorActivate()
 		{
 			//if the cursor is not holding anything, then win the game
-			if (EscapeGame.cursor.state == 0)
+			if (EscapeGame.cursor.state == Cursor.NEUTRAL)
 			{
 				EscapeGame.mainGame.winGame();
 				MainGame.actionsTaken++;
