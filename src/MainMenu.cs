@@ -185,8 +185,7 @@ namespace EscapeTheCar
             if (EscapeGame.managingStorage) return; //storage interface is active, do not handle any keypresses.
 
             //set activePlayer
-            PlayerIndex i = PlayerIndex.One;
-            for (; i <= PlayerIndex.Four; i = i + 1)
+            for (PlayerIndex i = PlayerIndex.One; i <= PlayerIndex.Four; i++)
             {
                 GamePadState state = GamePad.GetState(i);
                 if (state.IsButtonDown(Buttons.Start) || state.IsButtonDown(Buttons.A))
@@ -391,10 +390,8 @@ namespace EscapeTheCar
             Vector2 nextMedalPosition = new Vector2(200, 190);
             medalButtonManager = new ButtonManager();
 
-            Medal m;
-            for (var i = 0; i < Medal.medals.Count; i = i + 1)
+            foreach (Medal m in Medal.medals)
             {
-                m = Medal.medals[i];
                 medalButtonManager.addButton(new MedalButton(m.graphic, nextMedalPosition, true, m));
                 nextMedalPosition.Y += m.graphic.Height - 3;
             }
@@ -477,7 +474,7 @@ namespace EscapeTheCar
                 }
             }
 
-            spriteBatch.Draw(EscapeGame.blackFill, EscapeGame.blackFillRect, Color.White * ((float)blackAlpha/100.0f));
+            spriteBatch.Draw(EscapeGame.blackFill, EscapeGame.blackFillRect, Color.White * (blackAlpha / 100.0f));
         }
 
         public void Cleanup()
