@@ -50,6 +50,7 @@ namespace EscapeTheCar
                 {
                     cursorOver();
                 }
+                hasCursorFocus = true;
 
                 if (EscapeGame.singleActionPress())
                 {
@@ -72,8 +73,6 @@ namespace EscapeTheCar
                         }
                     }
                 }
-
-                hasCursorFocus = true;
             }
             else
             {
