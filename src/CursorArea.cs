@@ -57,7 +57,6 @@ namespace EscapeTheCar
                     if (collisionType == HITBOX)
                     {
                         cursorActivate();
-                        return;
                     }
                     else if (collisionType == PIXEL)
                     {
